@@ -1,0 +1,36 @@
+using System;
+using System.ServiceModel;
+using System.ServiceModel.Description;
+using System.ServiceModel.Web;
+
+namespace MazeServer
+{
+    public class RESTServer
+    {
+        private ServiceHost _host;
+
+        private string _baseAddress = "http://localhost:3000/";
+
+        public void OpenHost(IMaze serviceInstance)
+        {
+            // A service instance is passed in, so every request is handled by this one Service
+            // object.
+            _host = new WebServiceHost(serviceInstance, new Uri(_baseAddress));
+
+            WebHttpBinding _binding = new WebHttpBinding
+            {
+                MaxReceivedMessageSize = int.MaxValue
+            };
+
+            ServiceEndpoint ep = _host.AddServiceEndpoint(typeof(IMaze), _binding, "");
+
+            // WCF requires InstanceContextMode.Single when the host is given an object instance
+            // rather than a type.
+            ServiceBehaviorAttribute _behavior = _host.Description.Behaviors.Find<ServiceBehaviorAttribute>();
+
+            _behavior.InstanceContextMode = InstanceContextMode.Single;
+
+            _host.Open();
+        }
+    }
+}
