@@ -17,6 +17,7 @@ namespace MazeServer
             // Read.
             byte[] _imageData = new byte[data.Length];
             data.Read(_imageData, 0, (int)data.Length);
+            data.Dispose();
             return _imageData;
         }
     }
