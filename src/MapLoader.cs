@@ -11,14 +11,14 @@ namespace MazeServer
         /// </summary>
         public static byte[] LoadMap(int nr)
         {
-            Assembly _assembly = typeof(MapLoader).Assembly;
-            Stream data = _assembly.GetManifestResourceStream("MazeServer.Maps.map" + nr.ToString() + ".bmp");
+            Assembly assembly = typeof(MapLoader).Assembly;
+            Stream data = assembly.GetManifestResourceStream("MazeServer.Maps.map" + nr.ToString() + ".bmp");
             // The buffer size comes from the stream length, and the length is cast to int for
             // Read.
-            byte[] _imageData = new byte[data.Length];
-            data.Read(_imageData, 0, (int)data.Length);
+            byte[] imageData = new byte[data.Length];
+            data.Read(imageData, 0, (int)data.Length);
             data.Dispose();
-            return _imageData;
+            return imageData;
         }
     }
 }

@@ -17,18 +17,18 @@ namespace MazeServer
             // object.
             _host = new WebServiceHost(serviceInstance, new Uri(_baseAddress));
 
-            WebHttpBinding _binding = new WebHttpBinding
+            WebHttpBinding binding = new WebHttpBinding
             {
                 MaxReceivedMessageSize = int.MaxValue
             };
 
-            ServiceEndpoint ep = _host.AddServiceEndpoint(typeof(IMaze), _binding, "");
+            ServiceEndpoint ep = _host.AddServiceEndpoint(typeof(IMaze), binding, "");
 
             // WCF requires InstanceContextMode.Single when the host is given an object instance
             // rather than a type.
-            ServiceBehaviorAttribute _behavior = _host.Description.Behaviors.Find<ServiceBehaviorAttribute>();
+            ServiceBehaviorAttribute behavior = _host.Description.Behaviors.Find<ServiceBehaviorAttribute>();
 
-            _behavior.InstanceContextMode = InstanceContextMode.Single;
+            behavior.InstanceContextMode = InstanceContextMode.Single;
 
             _host.Open();
         }
