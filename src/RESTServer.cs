@@ -1,6 +1,5 @@
 using System;
 using System.ServiceModel;
-using System.ServiceModel.Description;
 using System.ServiceModel.Web;
 
 namespace MazeServer
@@ -22,7 +21,7 @@ namespace MazeServer
                 MaxReceivedMessageSize = int.MaxValue
             };
 
-            ServiceEndpoint ep = _host.AddServiceEndpoint(typeof(IMaze), binding, "");
+            _host.AddServiceEndpoint(typeof(IMaze), binding, "");
 
             // WCF requires InstanceContextMode.Single when the host is given an object instance
             // rather than a type.
