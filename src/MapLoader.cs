@@ -12,7 +12,7 @@ namespace MazeServer
         public static byte[] LoadMap(int nr)
         {
             Assembly assembly = typeof(MapLoader).Assembly;
-            Stream data = assembly.GetManifestResourceStream("MazeServer.Maps.map" + nr.ToString() + ".bmp");
+            Stream data = assembly.GetManifestResourceStream("MazeServer.Maps.map" + nr + ".bmp");
             // The buffer size comes from the stream length, and the length is cast to int for
             // Read.
             byte[] imageData = new byte[data.Length];
